@@ -525,6 +525,8 @@ namespace BelroMex
             this.ZTHEME.Controls.Add(this.ZRELOAD);
             this.ZTHEME.Controls.Add(this.ZCLEAR);
             this.ZTHEME.Controls.Add(this.ZHOME);
+            this.ZTHEME.Controls.Add(this.ZCOMBOBOX);
+            this.ZTHEME.Controls.Add(this.pictureBox1);
             this.ZTHEME.Controls.Add(this.ZBACK);
             this.ZTHEME.Controls.Add(this.ZMIN);
             this.ZTHEME.Controls.Add(this.ZCLOSE);
