@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using BelroMex;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Tests
 {
     /// <summary>
