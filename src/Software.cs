@@ -340,7 +340,7 @@ namespace BelroMex
             }
             catch (Exception)
             {
-
+                MessageBox.Show("Houve um erro ao criar o atalho.", "DDTankClient", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -362,6 +362,10 @@ namespace BelroMex
         private void ChangeSizes(int increment)
         {
             var flashWidth = _sizeFlash.Width + increment;
+            if (flashWidth <= 0)
+            {
+                return;
+            }
             var flashHeight = (_sizeFlash.Height * flashWidth) / _sizeFlash.Width;
             var hxFlash = flashHeight - _sizeFlash.Height;
             _sizeFlash.Height = flashHeight;
@@ -460,6 +464,7 @@ namespace BelroMex
 
             DialogResult result = inputBox.ShowDialog();
             input = textBox.Text;
+            inputBox.Dispose();
             return result;
         }
 
