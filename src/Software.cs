@@ -83,8 +83,6 @@ namespace BelroMex
         {
             try
             {
-                var fileConfigDebug = new FileInfo(Application.StartupPath + "/logconfig.xml");
-
                 if (File.Exists(AppSettings.QualityPath) && Int32.TryParse(File.ReadAllText(AppSettings.QualityPath).Trim(), out int selectedQualityIndex))
                 {
                     ZCOMBOBOX.SelectedIndex = selectedQualityIndex;
@@ -398,19 +396,19 @@ namespace BelroMex
 
             ZTHEME.Size = size;
 
-            foreach (var item in ZTHEME.Controls)
+            foreach (Control item in ZTHEME.Controls)
             {
                 if (item is SurfUIButton || item is SurfUIComboBox)
                 {
                     if (item != ZINCREASE && item != ZREDUCE && item != ZRESTORE)
                     {
-                        var oldPoint = ((Control)item).Location;
-                        ((Control)item).Location = new Point(oldPoint.X + increment, oldPoint.Y);
+                        var oldPoint = item.Location;
+                        item.Location = new Point(oldPoint.X + increment, oldPoint.Y);
                     }
                 }
                 else if (item is PictureBox picture)
                 {
-                    ((Control)item).Location = new Point(((Control)item).Location.X, ((Control)item).Location.Y + hxFlash);
+                    item.Location = new Point(item.Location.X, item.Location.Y + hxFlash);
                     picture.Width += increment;
                 }
             }
