@@ -574,7 +574,7 @@ namespace BelroMex
             this.ZCOMBOBOX.BackColor = System.Drawing.Color.Transparent;
             this.ZCOMBOBOX.TabIndex = 8;
             this.ZCOMBOBOX.Text = "Qualidade";
-            this.ZCOMBOBOX.SelectedValueChanged += new System.EventHandler(this.ZCOMBOBOX_CHANGE);;
+            this.ZCOMBOBOX.SelectedValueChanged += new System.EventHandler(this.ZCOMBOBOX_CHANGE);
             // 
             // ZRECHARG
             // 
@@ -586,7 +586,7 @@ namespace BelroMex
             this.ZRECHARG.Size = new System.Drawing.Size(127, 25);
             this.ZRECHARG.TabIndex = 7;
             this.ZRECHARG.Text = "Realizar recarga";
-            this.ZRECHARG.Click += new System.EventHandler(this.ZRECHARG_Click); ;
+            this.ZRECHARG.Click += new System.EventHandler(this.ZRECHARG_Click);
             // 
             // ZRELOAD
             // 
@@ -598,7 +598,7 @@ namespace BelroMex
             this.ZRELOAD.Size = new System.Drawing.Size(24, 25);
             this.ZRELOAD.TabIndex = 6;
             this.ZRELOAD.Text = "q";
-            this.ZRELOAD.Click += new System.EventHandler(this.ZRELOAD_Click); ;
+            this.ZRELOAD.Click += new System.EventHandler(this.ZRELOAD_Click);
             // 
             // ZCLEAR
             // 
@@ -610,7 +610,7 @@ namespace BelroMex
             this.ZCLEAR.Size = new System.Drawing.Size(22, 25);
             this.ZCLEAR.TabIndex = 5;
             this.ZCLEAR.Text = "~";
-            this.ZCLEAR.Click += new System.EventHandler(this.ZCLEAR_Click); ;
+            this.ZCLEAR.Click += new System.EventHandler(this.ZCLEAR_Click);
             // 
             // ZHOME
             // 
